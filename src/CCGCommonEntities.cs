@@ -192,7 +192,7 @@ namespace CCGCommonEntities
 			if (player.Mana < card.Cost)
 				return false;
 
-			if (card.TargetType != CastTargetType.NoTarget && targetIndex == null)
+			if (card.TargetType != CastTargetType.None && targetIndex == null)
 				return false;
 
 			//No offside

@@ -5,7 +5,7 @@ namespace CCGCommonEntities.Bufs
     /// Base for status effects on a single minion. Hooks do nothing by default; subclasses override
     /// only the ones they use.
     /// </summary>
-    abstract class BufLogic : Logic
+    abstract class BufLogic : CCGCommonEntities.Logic
     {
         protected Minion owner;
         internal BufLogic()
@@ -17,7 +17,7 @@ namespace CCGCommonEntities.Bufs
         /// <summary>
         /// Binds the shared State and Changes list along with the minion that owns this buf.
         /// </summary>
-        internal void SetParent(Logic logic, Minion mn)
+        internal void SetParent(CCGCommonEntities.Logic logic, Minion mn)
         {
             this.State = logic.State;
             Changes = logic.Changes;

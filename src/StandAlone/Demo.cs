@@ -104,7 +104,6 @@ namespace CCGCommonEntities.StandAlone
         /// </summary>
         public static State Create4SpearsDeck()
         {
-            // TopStack and BottomStack stay null here, unlike in the healers deck.
             return new State()
             {
                 GameOver = false,
@@ -116,6 +115,8 @@ namespace CCGCommonEntities.StandAlone
                 BottomMana = 4,
                 DayLight = DayLightState.Day,
                 Turn = PlayerSide.Bottom,
+                TopStack = new List<Minion>(),
+                BottomStack = new List<Minion>(),
                 TopMinions = new List<Minion>()
                 {
                     null,

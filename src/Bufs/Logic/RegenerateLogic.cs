@@ -1,4 +1,3 @@
-using CCGCommonEntities.Increaces;
 using CCGCommonEntities.Weathers;
 using System;
 

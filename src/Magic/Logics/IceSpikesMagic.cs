@@ -25,7 +25,7 @@ namespace CCGCommonEntities.Magic.Logics
             {
                 if (minions[i] == null)
                     continue;
-                if (minions[i].Bufs.Contains(Buf.Flying))
+                if (minions[i].Bufs != null && minions[i].Bufs.Contains(Buf.Flying))
                     continue;
 
                 DamageMinion(AttackType.Magic, card.Attack, GetOpositePlayer(State.Turn).Side, i, false, false, 2, null, null);
