@@ -62,6 +62,13 @@ namespace CCGCommonEntities.Tests
             return Card(attack, live, 1, bufs);
         }
 
+        internal static Card Typed(Card card, AttackType attackType, CardType cardType = CardType.Human)
+        {
+            card.AttackType = attackType;
+            card.CardType = cardType;
+            return card;
+        }
+
         /// <summary>
         /// Puts the card's minion into a slot through a Spawn change, the way the game builds it,
         /// without recording the change.

@@ -140,9 +140,7 @@ namespace CCGCommonEntities.Tests
         public void Bufs_BlockTakesOneOffAPhysicalHit_ArcheryDoublesAgainstInfantry()
         {
             var logic = NewGame();
-            var archerCard = Minion(2, 9, Buf.Archery);
-            archerCard.AttackType = AttackType.Arrow;
-            Place(logic, Bottom, 0, archerCard);
+            Place(logic, Bottom, 0, Typed(Minion(2, 9, Buf.Archery), AttackType.Arrow));
             Place(logic, Bottom, 1, Minion(3, 9));
             var infantry = Place(logic, Top, 0, Minion(0, 10, Buf.Infantry));
             var blocker = Place(logic, Top, 1, Minion(0, 10, Buf.Block));

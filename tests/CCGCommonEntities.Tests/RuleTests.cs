@@ -13,13 +13,6 @@ namespace CCGCommonEntities.Tests
     /// </summary>
     public class RuleTests
     {
-        private static Card Typed(Card card, AttackType attackType, CardType cardType = CardType.Human)
-        {
-            card.AttackType = attackType;
-            card.CardType = cardType;
-            return card;
-        }
-
         private static Card Spell(Magic.Magic magic, int attack)
         {
             return new Card() { Id = 1, CardType = CardType.Magic, Magic = magic, Attack = attack, TargetType = CastTargetType.EnemyMinion };
