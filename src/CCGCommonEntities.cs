@@ -102,6 +102,8 @@ namespace CCGCommonEntities
 		/// </summary>
 		private bool CheckGameOver()
 		{
+			if (State.GameOver)
+				return true;
 			bool fromTopAreCardsMinions = Top.Hand.Any() || Top.Deck.Any() || Top.Minions.Any(m => m != null);
 			bool fromBottomAreCardsMinions = Bottom.Hand.Any() || Bottom.Deck.Any() || Bottom.Minions.Any(m => m != null);
 			// The second test uses the non-short-circuit &. With bool operands the result matches
@@ -182,8 +184,7 @@ namespace CCGCommonEntities
 		}
 
 		/// <summary>
-		/// The Sword check indexes player.Minions with the target. When that slot is empty,
-		/// minion.CardType is read on null.
+		/// The Sword is refused on an empty slot, and a minion card when every slot is full.
 		/// </summary>
 		public bool CanPlay(Card card, int? targetIndex = null)
 		{
@@ -193,6 +194,9 @@ namespace CCGCommonEntities
 				return false;
 
 			if (card.TargetType != CastTargetType.None && targetIndex == null)
+				return false;
+
+			if (!card.IsWeather && !card.IsArtefact && !card.IsMagic && player.GetSpawnIndex() == -1)
 				return false;
 
 			//No offside
@@ -206,7 +210,7 @@ namespace CCGCommonEntities
 				if (card.Face == "Sword")
 				{
 					Minion minion = player.Minions[targetIndex.Value];
-					if (minion.CardType == CardType.Tree)
+					if (minion == null || minion.CardType == CardType.Tree)
 						return false;
 
 					if (minion.AttackType == AttackType.Siege)
@@ -312,8 +316,7 @@ namespace CCGCommonEntities
 
             int index = player.GetSpawnIndex();
 
-			// GetSpawnIndex returns -1 when every slot is full. CanPlay does not check this, so
-			// playing a minion onto a full board throws.
+			// GetSpawnIndex returns -1 when every slot is full; CanPlay refuses the card then.
 			if (index == -1)
 				throw new ApplicationException("No empty slot for minion");
 

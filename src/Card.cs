@@ -82,7 +82,6 @@ namespace CCGCommonEntities
         /// </summary>
         public Card Clone()
         {
-            // Magic and Artefact are not copied and stay null on the clone.
             return new Card
             {
                 Id = Id,
@@ -99,6 +98,8 @@ namespace CCGCommonEntities
                 CardType = CardType,
                 Bufs = Bufs,
                 TargetType = TargetType,
+                Magic = Magic,
+                Artefact = Artefact,
             };
         }
     }

@@ -12,8 +12,8 @@ namespace CCGCommonEntities.AI
         }
         /// <summary>
         /// Plays at most one random affordable card per call and returns itself so calls can be
-        /// chained. Ends the turn when nothing is affordable, or when mana left after playing is
-        /// below 4.
+        /// chained. Ends the turn when nothing is affordable, when the card is refused, or when mana
+        /// left after playing is below 4.
         /// </summary>
         public RandomLogic RandomMove()
         {
@@ -31,10 +31,10 @@ namespace CCGCommonEntities.AI
             }
 
             // Passes a null target, so a card whose logic requires a target may be rejected by
-            // PlayCard.
+            // PlayCard, as is a minion card on a full board.
             PlayCard(card, null);
             mana = p.Mana;
-            if (mana < 4)
+            if (mana < 4 || p.Hand.Contains(card))
             {
                 EndTurn();
                 return this;

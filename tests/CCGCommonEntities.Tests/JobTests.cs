@@ -49,13 +49,18 @@ namespace CCGCommonEntities.Tests
 
             var dear = InHand(logic, Card(1, 1, 7));
             var fireBall = InHand(logic, new Card() { Id = 1, CardType = CardType.Magic, Magic = Magic.Magic.FireBall, TargetType = CastTargetType.EnemyMinion, Cost = 1 });
+            for (var i = 2; i < 6; i++)
+                Place(logic, Bottom, i, Minion(1, 1));
+            var noRoom = InHand(logic, Card(1, 1));
             var count = logic.Changes.Count;
             Assert.False(logic.CanPlay(dear));
             Assert.False(logic.CanPlay(fireBall));
+            Assert.False(logic.CanPlay(noRoom));
             logic.PlayCard(dear);
             logic.PlayCard(fireBall);
+            logic.PlayCard(noRoom);
             Assert.Equal(count, logic.Changes.Count);
-            Assert.Equal(2, logic.State.BottomHand.Count);
+            Assert.Equal(3, logic.State.BottomHand.Count);
         }
 
         [Fact]
@@ -89,7 +94,7 @@ namespace CCGCommonEntities.Tests
             var own = Place(logic, Bottom, 0, Minion(0, 5));
             var plain = Place(logic, Top, 0, Minion(0, 5));
             var flying = Place(logic, Top, 1, Minion(0, 5, Buf.Flying));
-            var card = InHand(logic, new Card() { Id = 1, CardType = CardType.Magic, Magic = Magic.Magic.IceSpikes, Attack = 2, Cost = 1 });
+            var card = InHand(logic, new Card() { Id = 1, CardType = CardType.Magic, Magic = Magic.Magic.IceSpikes, Attack = 2, Cost = 1 }.Clone());
 
             logic.PlayCard(card);
 
@@ -107,7 +112,9 @@ namespace CCGCommonEntities.Tests
             var soldier = Place(logic, Bottom, 1, Minion(1, 5));
             Place(logic, Top, 0, Minion(0, 5));
             Place(logic, Top, 1, Minion(0, 5));
-            Func<Card> sword = () => InHand(logic, new Card() { Id = 1, Face = "Sword", CardType = CardType.Artifact, Artefact = Artefact.Sword, TargetType = CastTargetType.FriendlyMinionNoOfside, Attack = 2 });
+            Place(logic, Top, 2, Minion(0, 5));
+            var swordCard = new Card() { Id = 1, Face = "Sword", CardType = CardType.Artifact, Artefact = Artefact.Sword, TargetType = CastTargetType.FriendlyMinionNoOfside, Attack = 2 };
+            Func<Card> sword = () => InHand(logic, swordCard.Clone());
             var shield = InHand(logic, new Card() { Id = 2, CardType = CardType.Artifact, Artefact = Artefact.Shield, TargetType = CastTargetType.FriendlyMinion, Attack = 3 });
 
             logic.PlayCard(sword(), 0);
@@ -117,6 +124,7 @@ namespace CCGCommonEntities.Tests
             Assert.Equal((5, 3), (druid.Attack, soldier.Attack));
             Assert.Equal(new[] { Buf.Block3 }, soldier.Bufs);
             Assert.False(logic.CanPlay(sword(), 2));
+            Assert.False(logic.CanPlay(sword(), 3));
         }
 
         [Fact]
@@ -199,6 +207,13 @@ namespace CCGCommonEntities.Tests
             poor.RandomMove();
             Assert.Equal(Top, poor.State.Turn);
             Assert.Contains(dear, poor.State.BottomHand);
+
+            var full = new RandomLogic(NewGame().State);
+            for (var i = 0; i < 6; i++)
+                Place(full, Bottom, i, Minion(0, 9));
+            InHand(full, Card(1, 1));
+            full.RandomMove();
+            Assert.Equal(Top, full.State.Turn);
         }
 
         [Fact]
