@@ -903,23 +903,23 @@ namespace CCGCommonEntities
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				Minion topMinion = Top.Minions[i];
-				if (topMinion != null && topMinion.Bufs != null && topMinion.Bufs.Count > 0)
+				Minion minion = Top.Minions[i];
+				if (minion != null && minion.Bufs != null && minion.Bufs.Count > 0)
 				{
-                    var list = BufLogicFactory.GetAll(this, topMinion);
+                    var list = BufLogicFactory.GetAll(this, minion);
 					foreach (var logic in list)
 					{
-						logic.RunEvent(logicEvent, PlayerSide.Top, topMinion, i);
+						logic.RunEvent(logicEvent, PlayerSide.Top, minion, i);
 					}
 				}
 
-				topMinion = Bottom.Minions[i];
-				if (topMinion != null && topMinion.Bufs != null && topMinion.Bufs.Count > 0)
+				minion = Bottom.Minions[i];
+				if (minion != null && minion.Bufs != null && minion.Bufs.Count > 0)
 				{
-                    var list = BufLogicFactory.GetAll(this, topMinion);
+                    var list = BufLogicFactory.GetAll(this, minion);
 					foreach (var logic in list)
 					{
-						logic.RunEvent(logicEvent, PlayerSide.Bottom, topMinion, i);
+						logic.RunEvent(logicEvent, PlayerSide.Bottom, minion, i);
 					}
 				}
 			}

@@ -17,13 +17,12 @@ namespace CCGCommonEntities.Bufs
         /// </summary>
         internal static List<BufLogic> GetAll(CCGCommonEntities.Logic parent, Minion mn)
         {
-            var oldStates = mn.Bufs;
             var logics = new List<BufLogic>();
 
-            if (oldStates == null)
+            if (mn.Bufs == null)
                 return logics;
 
-            foreach (var b in oldStates)
+            foreach (var b in mn.Bufs)
             {   
                 // GetLogic throws on an unknown buf instead of returning null, so one unmapped buf
                 // aborts the whole list.
@@ -122,10 +121,8 @@ namespace CCGCommonEntities.Bufs
                 case Buf.Berserk:
                     logic = new BerserkLogic();
                     break;
-                // The class name really is Berser2kLogic; this case must keep that spelling to
-                // match it.
                 case Buf.Berserk2:
-                    logic = new Berser2kLogic();
+                    logic = new Berserk2Logic();
                     break;
                 case Buf.Berserk3:
                     logic = new Berserk3Logic();

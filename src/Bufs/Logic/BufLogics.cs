@@ -83,7 +83,7 @@ namespace CCGCommonEntities.Bufs.Logic
         }
     }
 
-    class Berser2kLogic : BufLogic
+    class Berserk2Logic : BufLogic
     {
         /// <summary>
         /// Each time damage is taken, attack rises by 2. Value carries the new total, for example
@@ -490,8 +490,8 @@ namespace CCGCommonEntities.Bufs.Logic
             {
                 // IndexOf finds the slot holding the minion that was picked. IndexBy marks this
                 // healer as the source.
-                var healPwsition = p.Minions.IndexOf(minionToHeal);
-                AddChange(new StateChange() { ChangeType = StateChangeType.MinionHeal, Side = side, Value = minionToHeal.Live + heal, Amount = heal, Index = healPwsition, IndexBy = index });
+                var healPosition = p.Minions.IndexOf(minionToHeal);
+                AddChange(new StateChange() { ChangeType = StateChangeType.MinionHeal, Side = side, Value = minionToHeal.Live + heal, Amount = heal, Index = healPosition, IndexBy = index });
             }
         }
     }
@@ -513,8 +513,8 @@ namespace CCGCommonEntities.Bufs.Logic
 
             if (heal > 0)
             {
-                var healPwsition = p.Minions.IndexOf(minionToHeal);
-                AddChange(new StateChange() { ChangeType = StateChangeType.MinionHeal, Side = side, Value = minionToHeal.Live + heal, Amount = heal, Index = healPwsition, IndexBy = index });
+                var healPosition = p.Minions.IndexOf(minionToHeal);
+                AddChange(new StateChange() { ChangeType = StateChangeType.MinionHeal, Side = side, Value = minionToHeal.Live + heal, Amount = heal, Index = healPosition, IndexBy = index });
             }
         }
     }
@@ -536,8 +536,8 @@ namespace CCGCommonEntities.Bufs.Logic
 
             if (heal > 0)
             {
-                var healPwsition = p.Minions.IndexOf(minionToHeal);
-                AddChange(new StateChange() { ChangeType = StateChangeType.MinionHeal, Side = side, Value = minionToHeal.Live + heal, Amount = heal, Index = healPwsition, IndexBy = index });
+                var healPosition = p.Minions.IndexOf(minionToHeal);
+                AddChange(new StateChange() { ChangeType = StateChangeType.MinionHeal, Side = side, Value = minionToHeal.Live + heal, Amount = heal, Index = healPosition, IndexBy = index });
             }
         }
     }
