@@ -901,7 +901,7 @@ namespace CCGCommonEntities
 		/// </summary>
 		private void RunBufLogics(LogicEvent logicEvent)
 		{
-			for (int i = 0; i < 6; i++)
+			for (int i = 0; i < Const.MAX_MINIONS; i++)
 			{
 				Minion minion = Top.Minions[i];
 				if (minion != null && minion.Bufs != null && minion.Bufs.Count > 0)
@@ -956,14 +956,14 @@ namespace CCGCommonEntities
 			{
 				ChangeType = StateChangeType.Mana,
 				Side = PlayerSide.Top,
-				Value = 2
+				Value = Const.STARTING_MANA
 			});
 
 			AddChange(new StateChange()
 			{
 				ChangeType = StateChangeType.Mana,
 				Side = PlayerSide.Bottom,
-				Value = 2
+				Value = Const.STARTING_MANA
 			});
 
 			AddChange(new StateChange()
@@ -1059,7 +1059,7 @@ namespace CCGCommonEntities
         /// </summary>
         private bool ContainsHoles()
         {
-            for (int i = 1; i < 6; i++)
+            for (int i = 1; i < Const.MAX_MINIONS; i++)
             {
                 if (State.TopMinions[i] != null && State.TopMinions[i - 1] == null)
                     return true;

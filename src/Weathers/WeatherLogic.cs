@@ -11,7 +11,7 @@ namespace CCGCommonEntities.Weathers
         /// </summary>
         internal void ApplyAllWithDot(Buf buf)
         {
-            for (var i = 0; i < 6; i++)
+            for (var i = 0; i < Const.MAX_MINIONS; i++)
             {
                 ApplyDOT(buf, PlayerSide.Top, i);
                 ApplyDOT(buf, PlayerSide.Bottom, i);

@@ -17,7 +17,7 @@ namespace CCGCommonEntities.Weathers.Logics
             });
             // The Count check guards against a board list shorter than six slots; empty slots are
             // skipped.
-            for (var i = 0; i < 6; i++)
+            for (var i = 0; i < Const.MAX_MINIONS; i++)
             {
                 if (i >= State.TopMinions.Count)
                     continue;
@@ -26,7 +26,7 @@ namespace CCGCommonEntities.Weathers.Logics
                     continue;
                 DamageMinion(AttackType.Meteor, 2, PlayerSide.Top, i, false, false, 1000, null, null);
             }
-            for (var i = 0; i < 6; i++)
+            for (var i = 0; i < Const.MAX_MINIONS; i++)
             {
                 if (i >= State.BottomMinions.Count)
                     continue;

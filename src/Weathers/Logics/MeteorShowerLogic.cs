@@ -16,7 +16,7 @@ namespace CCGCommonEntities.Weathers.Logics
                 Value = (int)State.Weather
             });
             // Skips slots past the list end and empty slots.
-            for (var i = 0; i < 6; i++)
+            for (var i = 0; i < Const.MAX_MINIONS; i++)
             {
                 if (i >= State.TopMinions.Count)
                     continue;
@@ -25,7 +25,7 @@ namespace CCGCommonEntities.Weathers.Logics
                     continue;
                 DamageMinion(AttackType.Meteor, 1, PlayerSide.Top, i, false, false, 1000, null, null);
             }
-            for (var i = 0; i < 6; i++)
+            for (var i = 0; i < Const.MAX_MINIONS; i++)
             {
                 if (i >= State.BottomMinions.Count)
                     continue;
