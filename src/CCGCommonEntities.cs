@@ -1166,19 +1166,17 @@ namespace CCGCommonEntities
 					break;
 				case StateChangeType.BufAdd:
 					player = GetPlayer(change.Side);
-					Buf buf = (Buf)change.Value;
 					Minion minion = player.Minions[change.Index];
 					if (minion != null)
 					{
 						if (minion.Bufs == null)
 							minion.Bufs = new List<Buf>();
-						minion.Bufs.Add(buf);
+						minion.Bufs.Add((Buf)change.Value);
 					}
 					break;
 				case StateChangeType.BufRemove:
 					player = GetPlayer(change.Side);
-					Buf buf2 = (Buf)change.Value;
-					player.Minions[change.Index].Bufs.Remove(buf2);
+					player.Minions[change.Index].Bufs.Remove((Buf)change.Value);
 					break;
 				case StateChangeType.Weather:
 					this.State.Weather = (Weather)change.Value;

@@ -18,10 +18,9 @@ namespace CCGCommonEntities.Bufs.Logic
                 else if (State.Weather == Weathers.Weather.Halloween2)
                     percent = 110;
 
-                // Next(0,100) gives 0..99, so "rand < percent" succeeds in exactly percent cases
-                // out of 100.
-                var rand = random.Next(0, 100);
-                return rand < percent;
+                // Next(0,100) gives 0..99, so it is below percent in exactly percent cases out of
+                // 100.
+                return random.Next(0, 100) < percent;
             }
         }
     }
@@ -39,8 +38,7 @@ namespace CCGCommonEntities.Bufs.Logic
                 else if (State.Weather == Weathers.Weather.Halloween2)
                     percent = 95;
 
-                var rand = random.Next(0, 100);
-                return rand < percent;
+                return random.Next(0, 100) < percent;
             }
         }
     }
